@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class Bullet : MonoBehaviour {
+	public float  Speed;
+	public Vector3 ToPos;
+	public float PosX;
+	public float PosZ;
+	public bool isBigger;
+	// Use this for initialization
+	void Start () {
+		// Reparented under AllMoster and zeroed so every bullet starts from that object's origin,
+		// not where it was spawned.
+		gameObject.transform.parent = GameObject.Find("AllMoster").transform;
+		gameObject.transform.localPosition =new Vector3(0,0,0);
+		ToPos = GameObject.Find ("FightCamera").transform.forward; 
+		// PosX and PosZ offset the camera's forward direction, so split bullets fan out; ToPos is
+		// never normalised.
+		ToPos=new Vector3(ToPos.x+PosX,ToPos.y,ToPos.z+PosZ);
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (transform.localPosition.y<=70) {
+			// Called every frame while in range, so another repeating ChangeSpeed is scheduled
+			// each frame and the acceleration keeps growing.
+			InvokeRepeating ("ChangeSpeed",0.2f,0.2f);
+
+			transform.position += Time.deltaTime*Speed*ToPos;
+		} else {
+			// Bullets past local height 70 are removed.
+			Destroy (gameObject);
+		}
+
+	}
+	void ChangeSpeed()
+	{
+		Speed++;
+	}
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "Moster") {
+			GameObject.FindWithTag ("UI").GetComponent<UIMain> ().ComboControl ();
+
+			
+			Destroy (gameObject); 
+
+		} 
+		if (other.tag=="Wall") {
+			Destroy (gameObject);
+		}
+		if (other.tag == "BulletBigger") {
+			// isBigger stops a split bullet, and this one once it has split, from splitting again.
+			if(!isBigger)
+			{
+				Creat(0.2f,0.2f);
+				Creat (-0.2f,0.2f);
+			}
+		}
+	}
+	void Creat(float posX,float posZ)
+	{		
+		// The copy keeps this bullet's fields and is offset by the given amounts.
+		var obj01=Instantiate<GameObject>(gameObject);
+		obj01.name=gameObject.name.ToString();
+		obj01.transform.parent = GameObject.Find("Players").transform;
+		obj01.transform.localPosition =gameObject.transform.localPosition;
+		obj01.GetComponent<Bullet> ().PosX = posX;
+		obj01.GetComponent<Bullet> ().PosZ = posZ;
+		obj01.GetComponent<Bullet> ().isBigger = true;
+		isBigger = true;
+	}
+}
