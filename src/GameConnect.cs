@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 
 public class GameConnect : MonoBehaviour {
 	
@@ -30,6 +29,13 @@ public class GameConnect : MonoBehaviour {
 		
 	}
 	public void SaveGData(string LevelId, string UseTime, string ErrorCount, string UseHelp, string Pic){
+		this.LevelId = LevelId;
+		this.UseTime = UseTime;
+		this.ErrorCount = ErrorCount;
+		this.UseHelp = UseHelp;
+		this.Pic = Pic;
+		Loading.SetActive(true);
+		StartCoroutine(LoginUpdate());
 	}
 	/// <summary>
 	/// This must run through StartCoroutine. Each field is posted under its own name.

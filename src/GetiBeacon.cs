@@ -55,6 +55,7 @@ public class GetiBeacon : MonoBehaviour {
     {
         // Every 6 s the label returns to NO.0 until a beacon matches again.
         InvokeRepeating("Reset", 6.0f, 6.0f);
+        StartCoroutine(Check());
     }
 
     /// <summary>

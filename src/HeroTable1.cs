@@ -121,7 +121,7 @@ public class HeroTable1 : MonoBehaviour {
                 else
                 {
                     Vector3 newPosition = mStartPosition - (mDragStartPosition - currentWorldPos);
-                    Vector3 position = new Vector3(mTrans.position.x, newPosition.y, mTrans.position.z);
+                    Vector3 position = new Vector3(newPosition.x, mTrans.position.y, mTrans.position.z);
                     mTrans.position = position;
                 }
             }

@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using System.Collections;
 
 public class IndexConnect : MonoBehaviour {
 
@@ -22,14 +24,44 @@ public class IndexConnect : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (finished && finished2 && CanLogin && !MakeOnce) {
+			MakeOnce = true;
+			SceneManager.LoadScene (PlayerPrefs.GetString ("Teach") == "true" ? "Map" : "Teach_3");
+		}
 	}
 
 	public void LoginClick()
 	{
+		MyEnterString = InputText.GetComponent<Text> ().text;
+		if (MyEnterString == string.Empty) {
+			isError ("請輸入名稱");
+			return;
+		}
+		ID = MyEnterString;
+		Loading.SetActive (true);
+		StartCoroutine (Login ());
+	}
+
+	IEnumerator Login()
+	{
+		WWWForm form = new WWWForm ();
+		form.AddField ("userid", ID);
+		WWW www = new WWW (LoginPath, form);
+		yield return www;
+		if (www.error == null) {
+			PlayerPrefs.SetString ("PlayerName", ID);
+			CanLogin = true;
+		} else {
+			isError (www.error);
+		}
 	}
 	
 	private void isError(string W)
 	{
+		Loading.SetActive (false);
+		Error.SetActive (true);
+		ErrorIcon.SetActive (true);
+		ErrorText.GetComponent<Text> ().text = W;
 	}
 
 	public void TwennFinish()

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Net.Sockets;
 using LitJson;
-using Google.ProtocolBuffers;
 
 public class MosterCollider : MonoBehaviour {
 

@@ -1,5 +1,3 @@
-using Google.ProtocolBuffers;
-using Google.ProtocolBuffers.Collections;
 using UnityEngine;
 
 public class PinClick : MonoBehaviour

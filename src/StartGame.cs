@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using UnityEngine.SocialPlatforms;
 
 public class StartGame : MonoBehaviour {
 

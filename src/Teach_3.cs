@@ -21,7 +21,7 @@ public class Teach_3 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		NameText.GetComponent<Text> ().text = PlayerPrefs.GetString ("Username");
+		NameText.GetComponent<Text> ().text = PlayerPrefs.GetString ("PlayerName");
 
 		PageCount = Page.transform.childCount;
 		PageCount2 = Page2.transform.childCount;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LookAtTip : MonoBehaviour {
+	public Transform target;
+
+	void Update () {
+		if (target != null) {
+			transform.LookAt (target);
+		}
+	}
+}

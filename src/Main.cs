@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Main : MonoBehaviour {
+	public string GMapIndex = string.Empty;
+}

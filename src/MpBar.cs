@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MpBar : MonoBehaviour {
+
+	void CutMp (float mp) {
+		gameObject.GetComponent<UISlider> ().sliderValue -= mp;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIMap : MonoBehaviour {
+
+	public void Save () {
+		PlayerPrefs.Save ();
+	}
+}
