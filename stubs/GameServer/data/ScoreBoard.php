@@ -1,0 +1,1 @@
+[{"gcch_id":"walker6","Level":"7","Score":"3120"},{"gcch_id":"walker9","Level":"6","Score":"2890"},{"gcch_id":"walker11","Level":"5","Score":"2400"},{"gcch_id":"traveler","Level":"4","Score":"1800"},{"gcch_id":"newcomer","Level":"1","Score":"150"}]
