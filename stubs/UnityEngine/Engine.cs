@@ -201,12 +201,15 @@ namespace UnityEngine {
 	// Records where its object went; Clear empties it.
 	public class TrailRenderer : Renderer {
 		readonly List<Vector3> points = new List<Vector3>();
+		Vector3 last;
 		public int positionCount { get { return points.Count; } }
 		public Vector3 GetPosition(int index) { return points[index]; }
 		public void Clear() { points.Clear(); }
 
+		internal override void Began() { last = transform.position; }
+
 		internal override void Tick() {
-			if (enabled && (points.Count == 0 || points[points.Count - 1] != transform.position)) points.Add(transform.position);
+			if (enabled && transform.position != last) points.Add(last = transform.position);
 		}
 	}
 
