@@ -29,7 +29,7 @@ public class CatmullRomSpline {
 			return Vector3.zero;
 		}
 		for (int i = 0; i < knots.Count - 1; i++) {
-			CatmullRomSpline.SubKnot[] sub = knots [i].subKnots;
+			SubKnot[] sub = knots [i].subKnots;
 			for (int j = 0; j < sub.Length - 1; j++) {
 				if (distance <= sub [j + 1].distanceFromStart) {
 					float span = sub [j + 1].distanceFromStart - sub [j].distanceFromStart;
@@ -51,7 +51,7 @@ public class CatmullRomSpline {
 		for (int i = 0; i < knots.Count - 1; i++) {
 			Vector3 p0 = knots [Mathf.Max (i - 1, 0)].position, p1 = knots [i].position;
 			Vector3 p2 = knots [i + 1].position, p3 = knots [Mathf.Min (i + 2, knots.Count - 1)].position;
-			CatmullRomSpline.SubKnot[] sub = knots [i].subKnots;
+			SubKnot[] sub = knots [i].subKnots;
 			for (int j = 0; j < sub.Length; j++) {
 				float t = (float)j / (sub.Length - 1);
 				Vector3 position = 0.5f * (2 * p1 + (p2 - p0) * t + (2 * p0 - 5 * p1 + 4 * p2 - p3) * t * t + (3 * p1 - p0 - 3 * p2 + p3) * t * t * t);

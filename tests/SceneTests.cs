@@ -39,17 +39,24 @@ public class SceneTests : Online {
 		Until (() => Scene () == next, 2);
 	}
 
-	[Fact]
-	public void EmptyNameShowsErrorAndSendsNothing () {
+	[Theory]
+	[InlineData ("", "請輸入名稱")]
+	[InlineData ("walker", "Connection refused")]
+	public void LoginFailureShowsErrorAndStaysOnIndex (string name, string error) {
+		if (name != "") {
+			ServerDown ();
+		}
 		Scenes.Register ();
 		SceneManager.LoadScene ("Index");
 		Host.Frame ();
+		GameObject.Find ("InputText").GetComponent<Text> ().text = name;
 		var output = Output ();
 		GameObject.Find ("IndexConnect").SendMessage ("LoginClick");
 		Host.Run (1.5f);
 		Assert.NotNull (GameObject.Find ("Error"));
 		Assert.NotNull (GameObject.Find ("ErrorIcon"));
-		Assert.Equal ("請輸入名稱", GameObject.Find ("ErrorText").GetComponent<Text> ().text);
+		Assert.Null (GameObject.Find ("Loading"));
+		Assert.StartsWith (error, GameObject.Find ("ErrorText").GetComponent<Text> ().text);
 		Assert.DoesNotContain ("POST", output.ToString ());
 		Assert.False (PlayerPrefs.HasKey ("PlayerName"));
 		Assert.Equal ("Index", Scene ());

@@ -25,8 +25,6 @@ namespace UnityEngine {
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			return (T)Host.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
-
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -74,8 +72,6 @@ namespace UnityEngine {
 		public T[] GetComponentsInChildren<T>() {
 			return Host.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
-
-		public bool CompareTag(string value) { return tag == value; }
 
 		public void SendMessage(string methodName, object value = null) {
 			if (!Host.Broadcast(this, methodName, value)) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
@@ -128,7 +124,6 @@ namespace UnityEngine {
 
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			var c = new Coroutine { routine = routine, owner = this };
@@ -148,8 +143,6 @@ namespace UnityEngine {
 		}
 
 		public void StopAllCoroutines() { foreach (var c in routines.ToArray()) StopCoroutine(c); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	class InvokeCall {
@@ -184,9 +177,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class Collider : Behaviour {
-		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 

@@ -16,7 +16,6 @@ namespace UnityEngine {
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public string data { get { return text; } }
-		public bool isDone { get { return request.IsCompleted; } }
 
 		public WWW(string url) : this(url, null) { }
 
