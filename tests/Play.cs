@@ -79,11 +79,10 @@ public abstract class Online : Play {
 		System.Environment.SetEnvironmentVariable ("GAME_SERVER", server.Url);
 	}
 
-	// A loopback port that nothing listens on.
+	// A server that has stopped: its loopback port refuses every request.
 	protected static void ServerDown () {
-		var probe = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
-		probe.Start ();
-		System.Environment.SetEnvironmentVariable ("GAME_SERVER", "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port);
-		probe.Stop ();
+		using (var stopped = new GameServer ()) {
+			System.Environment.SetEnvironmentVariable ("GAME_SERVER", stopped.Url);
+		}
 	}
 }
