@@ -134,7 +134,9 @@ public class PhysicsTests : Play {
 		Assert.False (monster.GetComponent<Rigidbody> ().isKinematic || monster.GetComponent<BoxCollider> ().enabled);
 		var ui = GameObject.Find ("UI_Main").GetComponent<UIMain> ();
 		Assert.False (ui.MosterDie);
-		Host.Run (0.6f);
+		Host.Run (0.45f);
+		Assert.True (monster.transform.position.y < 0);
+		Host.Run (0.15f);
 		Assert.True (ui.MosterDie);
 		Assert.Equal (1, ui.MosterIndex);
 		Assert.True (monster == null);

@@ -130,11 +130,9 @@ public class WidgetTests : Play {
 		blink.callWhenFinished = "Finish";
 		blink.duration = 0.5f;
 		tip.text = blink.gameObject;
-		for (int i = 0; i < 3; i++) {
-			Assert.True (tip.gameObject.activeSelf);
-			blink.enabled = true;
-			Host.Run (0.6f);
-		}
+		Host.Run (1.25f);
+		Assert.True (tip.gameObject.activeSelf);
+		Host.Run (0.5f);
 		Assert.False (tip.gameObject.activeSelf);
 	}
 

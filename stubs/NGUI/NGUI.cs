@@ -85,8 +85,8 @@ public abstract class UITweener : MonoBehaviour {
 		}
 		factor = 1;
 		Sample(1);
-		enabled = false;
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this);
+		if (factor >= 1) enabled = false;
 	}
 
 	protected abstract void Sample(float f);

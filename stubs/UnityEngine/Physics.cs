@@ -29,7 +29,7 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public bool isKinematic;
-		public void AddForce(Vector3 force) { velocity += force; }
+		public void AddForce(Vector3 force) { velocity += force * 0.02f; }
 	}
 
 	public struct RaycastHit {
@@ -56,10 +56,12 @@ namespace UnityEngine {
 			return hitInfo.collider != null;
 		}
 
-		// Moves non-kinematic bodies by their velocity, then sends trigger Enter, Stay and Exit for overlapping colliders.
+		// Pulls non-kinematic bodies down and moves them by their velocity, then sends trigger Enter, Stay and Exit for overlapping colliders.
 		internal static void Step(float dt) {
-			foreach (var body in Host.Live().SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
-				if (!body.isKinematic) body.transform.position += body.velocity * dt;
+			foreach (var body in Host.Live().SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.isKinematic).ToArray()) {
+				body.velocity.y -= 9.81f * dt;
+				body.transform.position += body.velocity * dt;
+			}
 			var colliders = Colliders();
 			var bounds = colliders.Select(c => c.bounds).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
