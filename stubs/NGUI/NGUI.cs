@@ -67,8 +67,8 @@ public class UICamera : MonoBehaviour {
 	}
 }
 
-// Plays from `from` to `to` over `duration` while enabled; at the end it takes `to`, disables itself
-// and sends callWhenFinished to eventReceiver.
+// Plays from `from` to `to` over `duration` while enabled; at the end it takes `to`, sends callWhenFinished
+// to eventReceiver and disables itself unless that message rewound it.
 public abstract class UITweener : MonoBehaviour {
 	public float duration = 1;
 	public GameObject eventReceiver;
