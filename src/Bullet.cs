@@ -8,25 +8,22 @@ public class Bullet : MonoBehaviour {
 	public bool isBigger;
 	// Use this for initialization
 	void Start () {
-		// Reparented under AllMoster and zeroed so every bullet starts from that object's origin,
-		// not where it was spawned.
+		// Reparented under AllMoster and zeroed so every new bullet starts from that object's origin,
+		// not where it was spawned; a split copy keeps the split point.
 		gameObject.transform.parent = GameObject.Find("AllMoster").transform;
-		gameObject.transform.localPosition =new Vector3(0,0,0);
+		if (!isBigger)
+			gameObject.transform.localPosition =new Vector3(0,0,0);
 		ToPos = GameObject.Find ("FightCamera").transform.forward; 
 		// PosX and PosZ offset the camera's forward direction, so split bullets fan out; ToPos is
 		// never normalised.
 		ToPos=new Vector3(ToPos.x+PosX,ToPos.y,ToPos.z+PosZ);
-
+		InvokeRepeating ("ChangeSpeed",0.2f,0.2f);
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (transform.localPosition.y<=70) {
-			// Called every frame while in range, so another repeating ChangeSpeed is scheduled
-			// each frame and the acceleration keeps growing.
-			InvokeRepeating ("ChangeSpeed",0.2f,0.2f);
-
 			transform.position += Time.deltaTime*Speed*ToPos;
 		} else {
 			// Bullets past local height 70 are removed.

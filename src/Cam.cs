@@ -1,12 +1,13 @@
 using UnityEngine;
 
 public class Cam : MonoBehaviour {
+	WebCamTexture wt;
 
 	// Use this for initialization
 	void Start () {
         // The default constructor uses the device's default camera, and its feed becomes this UI
         // texture.
-        WebCamTexture wt = new WebCamTexture();
+        wt = new WebCamTexture();
         gameObject.GetComponent<UITexture>().mainTexture = wt;
         wt.Play();
     }
@@ -14,5 +15,10 @@ public class Cam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+	}
+
+	void OnDestroy () {
+		if (wt != null)
+			wt.Stop();
 	}
 }

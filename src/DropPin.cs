@@ -121,6 +121,7 @@ public class DropPin : MonoBehaviour {
 			{
 				Debug.Log("WWW Error: "+ www3.error);
 				yield return new WaitForSeconds(2);
+				www3 = new WWW (www3.url);
 			}    
 		}
 	}
@@ -271,6 +272,12 @@ public class DropPin : MonoBehaviour {
 				StopCoroutine (Load2);
 
 			}
+			else
+			{
+				Debug.Log("WWW Error: "+ www.error);
+				yield return new WaitForSeconds(2);
+				www = new WWW (www.url);
+			}
 		}
 	}
 
@@ -307,6 +314,11 @@ public class DropPin : MonoBehaviour {
 		yield return www;
 
 		Debug.Log (www.text);
+		if (www.error != null) {
+			PlayerPrefs.DeleteKey ("ADD"+Btnmae);
+			PlayerPrefs.SetFloat ("AddMemory", PlayerPrefs.GetFloat ("AddMemory") - 1);
+			NumberText2.GetComponent<Text> ().text = (int.Parse(Numbert) - 1).ToString();
+		}
 
 		Loading.SetActive (false);
 	}

@@ -20,6 +20,7 @@ public class Ghost : MonoBehaviour
     public GameObject Effect2;
     public GameObject RedLight;
     public GameObject Mp;
+    public GameObject Tip2;
     public bool CanAttack;
     public bool isAttack;
     public bool Die;
@@ -93,7 +94,7 @@ public class Ghost : MonoBehaviour
         }
         if (Canhit == true && Input.touchCount > 0 && Mp.GetComponent<UISlider>().sliderValue <= 0.08f )
         {
-            GameObject.Find("Tip2 (2)").SetActive(true);
+            Tip2.SetActive(true);
         }
 
         // The trigger is set every frame while Die holds, until DieCounter disables this script.

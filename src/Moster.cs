@@ -71,10 +71,10 @@ public class Moster : MonoBehaviour {
 			gameObject.transform.localPosition=MoveControl.transform.GetChild(ri).localPosition;
 			DoTween(new Vector3(0,0,0),new Vector3(1,1,1));
 			CanMove=true;
-			int ra=Random.Range(0,1);
+			int ra=Random.Range(0,2);
 			if(ra==0)
 			{
-				RotateMove=-Vector3.up;
+				RotateMove=Vector3.up;
 			}
 			else
 			{

@@ -33,6 +33,8 @@ public class ScoreBoard : MonoBehaviour
         {
             Loading.SetActive(true);
         }
+        if (Load != null)
+            StopCoroutine(Load);
         Load = StartCoroutine(WaitForRequest(request));
         // Old rows are cleared before the new response arrives, so the board stays empty while
         // loading.
@@ -50,8 +52,7 @@ public class ScoreBoard : MonoBehaviour
         while (true)
         {
 
-            // On failure the same finished request is retried every two seconds, so the same error
-            // repeats and the loop never ends.
+            // On failure the request is made again every two seconds until it succeeds.
             yield return www;
             // check for errors
             if (www.error == null)
@@ -83,14 +84,14 @@ public class ScoreBoard : MonoBehaviour
                     Loading.SetActive(false);
                     isFirst = true;
                 }
-                // Ends this coroutine through its handle; a reload that overlapped would have
-                // replaced Load.
+                // Ends this coroutine through its handle; a reload stops the previous one first.
                 StopCoroutine(Load);
             }
             else
             {
                 Debug.Log("WWW Error: " + www.error);
                 yield return new WaitForSeconds(2);
+                www = new WWW(www.url);
             }
         }
     }

@@ -23,6 +23,7 @@ public class Shake : MonoBehaviour {
 			shake -= Time.deltaTime * decreaseFactor;
 		} else {
 			shake = 0f;
+			gameObject.transform.localPosition = Vector3.zero;
 		}
 	}
 }

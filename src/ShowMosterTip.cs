@@ -13,8 +13,7 @@ public class ShowMosterTip : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Moster != null) {
-		// Uses the quaternion's y component, not an angle; y of 0.25 gives -90 degrees.
-		gameObject.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3 (0, 0, -Player.transform.localRotation.y * 360));
+		gameObject.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3 (0, 0, -Player.transform.localEulerAngles.y));
 		} 
 
 	

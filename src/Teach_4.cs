@@ -33,7 +33,7 @@ public class Teach_4 : MonoBehaviour {
 			Page.transform.GetChild (IndexPage-1).gameObject.SetActive(false);
 			Page.transform.GetChild (IndexPage).gameObject.SetActive(true);
 			SoundEffect(1);
-		}else{
+		}else if (Page.transform.GetChild (IndexPage).localPosition.y == 0f) {
 			SoundEffect(1);
 			EndBlack.SetActive(true);
 			Invoke("ChangeScene",0.6f);

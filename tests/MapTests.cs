@@ -6,13 +6,18 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MapTests : Online {
-	static DropPin LoadMap () {
+	static DropPin LoadMap (bool outage = false) {
 		GoShared.Coordinates.worldOrigin = new GoShared.Coordinates (25.04, 121.50, 0);
 		Scenes.Register ();
+		if (outage) {
+			ServerDown ();
+		}
 		SceneManager.LoadScene ("Map");
 		Host.Frame ();
 		Host.Frame ();
+		Host.Run (outage ? 2.5f : 0);
 		Assert.NotNull (GameObject.Find ("Loading"));
+		ServerUp ();
 		var drop = GameObject.Find ("DropPin").GetComponent<DropPin> ();
 		Until (() => drop.transform.childCount > 0);
 		return drop;
@@ -112,6 +117,17 @@ public class MapTests : Online {
 	}
 
 	[Fact]
+	public void MapAndVoteBoxLoadOnceServerAnswersAgain () {
+		var drop = LoadMap (true);
+		ServerDown ();
+		ClickFromAbove (Pin (drop, 6));
+		Host.Run (2.5f);
+		ServerUp ();
+		Until (() => GameObject.Find ("MessageBox2") != null);
+		Assert.Null (GameObject.Find ("Loading"));
+	}
+
+	[Fact]
 	public void FragmentOpensUnlessLocked () {
 		var ach = Add<AchData> ("AchData");
 		ach.Message = Make ("Message", null, false);
@@ -193,6 +209,11 @@ public class MapTests : Online {
 		Assert.True (board.Loading.activeSelf);
 		Assert.Equal (0, board.ALLW.transform.childCount);
 		Assert.Equal (3, Host.Log.Count (l => l.StartsWith ("WWW Error: ")));
+		Host.Run (300, 0.5f);
+		ServerUp ();
+		Host.Run (3);
+		Assert.Equal (5, board.ALLW.transform.childCount);
+		Assert.False (board.Loading.activeSelf);
 	}
 
 	[Fact]

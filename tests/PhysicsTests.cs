@@ -175,7 +175,7 @@ public class PhysicsTests : Play {
 		Assert.Equal ("AllMoster", bullet.transform.parent.name);
 		Assert.Equal (0, bullet.transform.position.x, 3);
 		Assert.InRange (bullet.transform.position.y, 10, 70);
-		Assert.True (bullet.Speed > 10);
+		Assert.InRange (bullet.Speed, 14, 15);
 		Until (() => bullet == null, 3);
 	}
 
@@ -240,6 +240,10 @@ public class PhysicsTests : Play {
 		Assert.True (fight.ghost.GetComponent<Animator> ().GetBool ("hit"));
 		Assert.Equal (1, fight.HitTime);
 		Assert.Equal (0.94f, mp.sliderValue, 3);
+		fight.Tip2 = Make ("Tip2 (2)", null, false);
+		mp.sliderValue = 0.05f;
+		Tap (Vector3.zero);
+		Assert.True (fight.Tip2.activeSelf);
 	}
 
 	[Fact]

@@ -85,4 +85,8 @@ public abstract class Online : Play {
 			System.Environment.SetEnvironmentVariable ("GAME_SERVER", stopped.Url);
 		}
 	}
+
+	protected static void ServerUp () {
+		System.Environment.SetEnvironmentVariable ("GAME_SERVER", server.Url);
+	}
 }

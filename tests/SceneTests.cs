@@ -120,6 +120,10 @@ public class SceneTests : Online {
 		Assert.Equal ("false", PlayerPrefs.GetString ("Teach_4"));
 		t.OnClick ();
 		Assert.True (On (t.Page, 1) && t.Model3D.activeSelf);
+		t.Page.transform.GetChild (1).localPosition = Vector3.up;
+		t.OnClick ();
+		Assert.False (On (t.Page, 2) || t.EndBlack.activeSelf);
+		t.Page.transform.GetChild (1).localPosition = Vector3.zero;
 		t.OnClick ();
 		t.OnClick ();
 		Assert.True (On (t.Page, 2) && t.EndBlack.activeSelf);

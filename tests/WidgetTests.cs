@@ -101,7 +101,7 @@ public class WidgetTests : Play {
 		tip.Moster = Make ("Moster");
 		tip.Player.transform.localRotation = Quaternion.Euler (0, 90, 0);
 		Host.Frame ();
-		var expected = Quaternion.Euler (0, 0, -254.56f);
+		var expected = Quaternion.Euler (0, 0, -90);
 		var turned = tip.GetComponent<RectTransform> ().localRotation;
 		Assert.Equal (1, Mathf.Abs (turned.x * expected.x + turned.y * expected.y + turned.z * expected.z + turned.w * expected.w), 3);
 		Assert.NotEqual (1, turned.w, 3);

@@ -111,6 +111,7 @@ namespace UnityEngine {
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static void DeleteKey(string key) { values.Remove(key); }
 
 		internal static void Clear() { values.Clear(); }
 
@@ -140,6 +141,7 @@ namespace UnityEngine {
 	public class WebCamTexture : Texture {
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	public struct AnimatorStateInfo {

@@ -50,6 +50,16 @@ namespace UnityEngine {
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
+		// Euler angles in 0..360 as Quaternion.Euler takes them (z, then x, then y).
+		public Vector3 localEulerAngles {
+			get {
+				Vector3 f = localRotation * Vector3.forward, r = localRotation * Vector3.right, u = localRotation * Vector3.up;
+				return new Vector3(Angle(System.Math.Asin(Mathf.Clamp(-f.y, -1, 1))), Angle(System.Math.Atan2(f.x, f.z)), Angle(System.Math.Atan2(r.y, u.y)));
+			}
+		}
+
+		static float Angle(double radians) { return (float)((radians / Mathf.Deg2Rad + 360) % 360); }
+
 		public Vector3 TransformPoint(Vector3 point) {
 			var p = localPosition + localRotation * Vector3.Scale(localScale, point);
 			return parentTransform == null ? p : parentTransform.TransformPoint(p);

@@ -16,10 +16,12 @@ namespace UnityEngine {
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public string data { get { return text; } }
+		public string url { get; private set; }
 
 		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, WWWForm form) {
+			this.url = url;
 			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
 			if (!string.IsNullOrEmpty(server)) url = server.TrimEnd('/') + new Uri(url).PathAndQuery;
 			request = Fetch(url, form);
