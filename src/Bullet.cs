@@ -60,7 +60,7 @@ public class Bullet : MonoBehaviour {
 	{		
 		// The copy keeps this bullet's fields and is offset by the given amounts.
 		var obj01=Instantiate<GameObject>(gameObject);
-		obj01.name=gameObject.name.ToString();
+		obj01.name=gameObject.name;
 		obj01.transform.parent = GameObject.Find("Players").transform;
 		obj01.transform.localPosition =gameObject.transform.localPosition;
 		obj01.GetComponent<Bullet> ().PosX = posX;

@@ -112,8 +112,7 @@ public class DropPin : MonoBehaviour {
 			if(www3.error == null)
 			{
 				Debug.Log("WWW Ok!: " + www3.text);
-				string Jsons =  www3.text;
-				jsonData = JsonMapper.ToObject(Jsons);
+				jsonData = JsonMapper.ToObject(www3.text);
 				CreatePoint();
 				StopCoroutine (Load);
 			}
@@ -140,7 +139,7 @@ public class DropPin : MonoBehaviour {
 		for (int i = 0; i < jsonData.Count - 1; i++) {
 			int Index = int.Parse (jsonData [i] ["Class"].ToString ());
 
-			string[] GPS = jsonData [i] ["GPS"].ToString ().Split(char.Parse(","));
+			string[] GPS = jsonData [i] ["GPS"].ToString ().Split(',');
 
 			float Lat = float.Parse (GPS [1]); //緯度
 			float Long = float.Parse (GPS [0]); //經度
@@ -153,12 +152,12 @@ public class DropPin : MonoBehaviour {
 			if(Index == 0){
                 if (Level <= 3)
                 {
-                    MIndex = UnityEngine.Random.Range(0, 2);
+                    MIndex = Random.Range(0, 2);
                 }
                 prefab[0] = prefab2[MIndex];
 			}
 
-			GameObject Point = Instantiate (prefab [Index], Pos, Quaternion.Euler (new Vector3 (-180 + 270, 0, 0)))as GameObject;
+			GameObject Point = Instantiate (prefab [Index], Pos, Quaternion.Euler (new Vector3 (-180 + 270, 0, 0)));
 			Point.transform.parent = this.gameObject.transform;
 			Point.name = jsonData [i] ["ID"].ToString ();
 			Point.transform.localScale = Point.transform.localScale * 0.8f * 0.5f;
@@ -245,8 +244,7 @@ public class DropPin : MonoBehaviour {
 			if(www.error == null)
 			{
 				Debug.Log("WWW Ok!: " + www.text);
-				string Jsons =  www.text;
-				jsonData2 = JsonMapper.ToObject(Jsons);
+				jsonData2 = JsonMapper.ToObject(www.text);
 
 				for (int i = 0; i < jsonData2.Count - 1; i++) {
 					int Index = int.Parse (jsonData2 [i] ["Class"].ToString ());
@@ -292,7 +290,7 @@ public class DropPin : MonoBehaviour {
 
 			Loading.SetActive (true);
 			Numbert = (int.Parse(NumberText.text) + 1).ToString();
-			NumberText2.GetComponent<Text> ().text = Numbert.ToString();
+			NumberText2.GetComponent<Text> ().text = Numbert;
 			StartCoroutine ("AddNumer2");
 		} else {
 			HasAdd.SetActive (false);

@@ -40,7 +40,7 @@ public class FirstLoad : MonoBehaviour {
         CancelInvoke("ChangePage");
         // Single mode unloads the current scene, which also destroys this object unless it
         // persists.
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Index", UnityEngine.SceneManagement.LoadSceneMode.Single);
+        SceneManager.LoadScene("Index", LoadSceneMode.Single);
     }
 
 }

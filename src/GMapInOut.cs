@@ -21,7 +21,7 @@ public class GMapInOut : MonoBehaviour {
     {
         if (other.tag == "Player")
         {
-            this.Main.GetComponent<Main>().GMapIndex = this.gameObject.name.ToString();
+            this.Main.GetComponent<Main>().GMapIndex = this.gameObject.name;
         }
     }
 

@@ -51,8 +51,7 @@ public class HeroTable1 : MonoBehaviour {
             // Picks the nearest card from how far the row sits left of its home position, clamped
             // to the valid range. With home x 0, current x -250 and width 160, 1.5625 rounds to
             // card 2.
-            float movef = Mathf.Round(move.x/cellWidth);
-            seq = (int)movef;
+            seq = (int)Mathf.Round(move.x/cellWidth);
             if(seq >= cellTotal)
             {
                 seq= cellTotal -1;
@@ -107,8 +106,7 @@ public class HeroTable1 : MonoBehaviour {
         void OnDrag(Vector2 delta)
         {
             Ray ray = UICamera.currentCamera.ScreenPointToRay(UICamera.lastTouchPosition);
-            float enter = 0;
-            Vector3 currentWorldPos = ray.GetPoint(enter);
+            Vector3 currentWorldPos = ray.GetPoint(0);
             if (UICamera.currentTouchID == -1 || UICamera.currentTouchID == 0)
             {
                 // The first drag event only records the pointer, and movement starts on the next
@@ -121,8 +119,7 @@ public class HeroTable1 : MonoBehaviour {
                 else
                 {
                     Vector3 newPosition = mStartPosition - (mDragStartPosition - currentWorldPos);
-                    Vector3 position = new Vector3(newPosition.x, mTrans.position.y, mTrans.position.z);
-                    mTrans.position = position;
+                    mTrans.position = new Vector3(newPosition.x, mTrans.position.y, mTrans.position.z);
                 }
             }
         }
@@ -133,9 +130,7 @@ public class HeroTable1 : MonoBehaviour {
             if (col != null)
             {
                 Ray ray = UICamera.currentCamera.ScreenPointToRay(UICamera.lastTouchPosition);
-                float enter = 0;
-
-                mDragStartPosition = ray.GetPoint(enter);
+                mDragStartPosition = ray.GetPoint(0);
                 mStartPosition = mTrans.position;
                 col.enabled = !isPressed;
             }

@@ -58,8 +58,7 @@ public class ScoreBoard : MonoBehaviour
             if (www.error == null)
             {
                 Debug.Log("WWW Ok!: " + www.text);
-                string urltext = www.text;
-                jsonData = JsonMapper.ToObject(urltext);
+                jsonData = JsonMapper.ToObject(www.text);
                 for (int i = 0; i < jsonData.Count; i++)
                 {
                     pos = new Vector3(0, pos.y + y, 0);

@@ -28,7 +28,7 @@ public class StartGame : MonoBehaviour {
 		if (CanStart2) 
 		{
 			Mission.SetActive(true);
-			GameObject.Find ("UI").gameObject.GetComponent<UI>().isMission = true;
+			GameObject.Find ("UI").GetComponent<UI>().isMission = true;
 			GameObject.Find ("NPC").GetComponent<AudioSource>().enabled = false; 
 			
 			Destroy(gameObject);

@@ -27,7 +27,7 @@ public class Teach_3 : MonoBehaviour {
 		PageCount2 = Page2.transform.childCount;
 
 		// When Teach_4 was finished, skip straight to page 3, hiding page 0 that starts active.
-		if (PlayerPrefs.HasKey ("Teach_4") && PlayerPrefs.GetString ("Teach_4").ToString () == "true") {
+		if (PlayerPrefs.HasKey ("Teach_4") && PlayerPrefs.GetString ("Teach_4") == "true") {
 			IndexPage = 3;
 			Page.transform.GetChild (0).gameObject.SetActive (false);
 			Page.transform.GetChild (IndexPage).gameObject.SetActive (true);
@@ -67,7 +67,7 @@ public class Teach_3 : MonoBehaviour {
 				EndBlack.SetActive(true);
 				Invoke("ChangeScene",0.6f);
 			}
-		} else if (PlayerPrefs.HasKey ("Teach_4") && PlayerPrefs.GetString ("Teach_4").ToString () == "true") {
+		} else if (PlayerPrefs.HasKey ("Teach_4") && PlayerPrefs.GetString ("Teach_4") == "true") {
 			PageAll.SetActive(true);
 		}
 	}

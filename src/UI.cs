@@ -53,12 +53,12 @@ public class UI : MonoBehaviour {
 			{
 				// Take the visibility snapshot before hiding anything, or OpenMission would
 				// restore everything as hidden.
-				isIndex = Index.activeSelf ? true : false;
-				isNPC2 = NPC2.activeSelf ? true : false;
-				isNPC3 = NPC3.activeSelf ? true : false;
-				isMission = Mission.activeSelf ? true : false;
-				isInpubox = Inpubox.activeSelf ? true : false;
-				isTip1 = Tip1.activeSelf ? true : false;
+				isIndex = Index.activeSelf;
+				isNPC2 = NPC2.activeSelf;
+				isNPC3 = NPC3.activeSelf;
+				isMission = Mission.activeSelf;
+				isInpubox = Inpubox.activeSelf;
+				isTip1 = Tip1.activeSelf;
 				
 				Index.SetActive (false);
 				Cam.SetActive (false);
