@@ -12,7 +12,7 @@ public class Bullet : MonoBehaviour {
 		// not where it was spawned; a split copy keeps the split point.
 		gameObject.transform.parent = GameObject.Find("AllMoster").transform;
 		if (!isBigger)
-			gameObject.transform.localPosition =new Vector3(0,0,0);
+			gameObject.transform.localPosition =Vector3.zero;
 		ToPos = GameObject.Find ("FightCamera").transform.forward; 
 		// PosX and PosZ offset the camera's forward direction, so split bullets fan out; ToPos is
 		// never normalised.

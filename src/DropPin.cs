@@ -161,8 +161,8 @@ public class DropPin : MonoBehaviour {
 			Point.transform.parent = this.gameObject.transform;
 			Point.name = jsonData [i] ["ID"].ToString ();
 			Point.transform.localScale = Point.transform.localScale * 0.8f * 0.5f;
-			Point.transform.localScale = Index == 1 || Index == 0 ? new Vector3 (1, 1, 1) : Point.transform.localScale;
-			Point.transform.rotation = Index == 1 || Index == 0 ? Quaternion.Euler(new Vector3(0,0,0)) : Point.transform.rotation;
+			Point.transform.localScale = Index == 1 || Index == 0 ? Vector3.one : Point.transform.localScale;
+			Point.transform.rotation = Index == 1 || Index == 0 ? Quaternion.identity : Point.transform.rotation;
 
 			Title[int.Parse(Point.name)] = jsonData [i] ["Title"].ToString ();
 			Content[int.Parse(Point.name)] = jsonData [i] ["Message"].ToString ();

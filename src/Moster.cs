@@ -48,7 +48,7 @@ public class Moster : MonoBehaviour {
 				CanMove=false;
 				// Shrinks to zero; the tween's finish is expected to call TweenFinish, which
 				// teleports and grows back.
-				DoTween(new Vector3(1,1,1),new Vector3(0,0,0));
+				DoTween(Vector3.one,Vector3.zero);
 				
 				Counter=0;
 					// Off then on restarts the child effect even if it is already showing.
@@ -69,7 +69,7 @@ public class Moster : MonoBehaviour {
 			int ri=Random.Range(0,8);
 			// MoveControl needs at least eight children; the int range excludes 8.
 			gameObject.transform.localPosition=MoveControl.transform.GetChild(ri).localPosition;
-			DoTween(new Vector3(0,0,0),new Vector3(1,1,1));
+			DoTween(Vector3.zero,Vector3.one);
 			CanMove=true;
 			int ra=Random.Range(0,2);
 			if(ra==0)

@@ -27,7 +27,7 @@ public class PinMain : MonoBehaviour
     {
         if(other.tag == "Player")
         {
-            scale = new Vector3(1f, 1f, 1f);
+            scale = Vector3.one;
         }
     }
     void OnTriggerExit(Collider other)

@@ -62,10 +62,10 @@ public class ScoreBoard : MonoBehaviour
                 for (int i = 0; i < jsonData.Count; i++)
                 {
                     pos = new Vector3(0, pos.y + y, 0);
-                    GameObject clone = Instantiate(Wprefab, pos, Quaternion.Euler(0, 0, 0));
+                    GameObject clone = Instantiate(Wprefab, pos, Quaternion.identity);
                     clone.transform.parent = ALLW.transform;
                     clone.transform.localPosition = pos;
-                    clone.transform.localScale = new Vector3(1f, 1f, 1f);
+                    clone.transform.localScale = Vector3.one;
                     // Children 1 to 4 of the prefab hold rank, id, level and score.
                     clone.transform.GetChild(1).GetComponent<Text>().text = index.ToString();
                     index++;

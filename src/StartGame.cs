@@ -41,14 +41,14 @@ public class StartGame : MonoBehaviour {
 		if (CanStart == true && first == false)
 		{
 			NPC.GetComponent<TweenScale>().from = new Vector3(462f, 462f, 462f);
-			NPC.GetComponent<TweenScale>().to = new Vector3(0f, 0f, 0f);
+			NPC.GetComponent<TweenScale>().to = Vector3.zero;
 			NPC.GetComponent<TweenScale>().duration = 1f;
 			// Reset before enabling so the tween plays again from the new from value.
 			NPC.GetComponent<TweenScale>().Reset();
 			NPC.GetComponent<TweenScale>().enabled = true;
 			
 			gameObject.GetComponent<TweenScale>().from = new Vector3(125f, 125f, 43f);
-			gameObject.GetComponent<TweenScale>().to = new Vector3(1f, 1f, 1f);
+			gameObject.GetComponent<TweenScale>().to = Vector3.one;
 			gameObject.GetComponent<TweenScale>().duration = 1f;
 			gameObject.GetComponent<TweenScale>().Reset();
 			gameObject.GetComponent<TweenScale>().enabled = true;
