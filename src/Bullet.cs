@@ -51,21 +51,21 @@ public class Bullet : MonoBehaviour {
 			// isBigger stops a split bullet, and this one once it has split, from splitting again.
 			if(!isBigger)
 			{
-				Creat(0.2f,0.2f);
-				Creat (-0.2f,0.2f);
+				Create(0.2f,0.2f);
+				Create (-0.2f,0.2f);
 			}
 		}
 	}
-	void Creat(float posX,float posZ)
+	void Create(float posX,float posZ)
 	{		
 		// The copy keeps this bullet's fields and is offset by the given amounts.
-		var obj01=Instantiate<GameObject>(gameObject);
-		obj01.name=gameObject.name;
-		obj01.transform.parent = GameObject.Find("Players").transform;
-		obj01.transform.localPosition =gameObject.transform.localPosition;
-		obj01.GetComponent<Bullet> ().PosX = posX;
-		obj01.GetComponent<Bullet> ().PosZ = posZ;
-		obj01.GetComponent<Bullet> ().isBigger = true;
+		var clone=Instantiate<GameObject>(gameObject);
+		clone.name=gameObject.name;
+		clone.transform.parent = GameObject.Find("Players").transform;
+		clone.transform.localPosition =gameObject.transform.localPosition;
+		clone.GetComponent<Bullet> ().PosX = posX;
+		clone.GetComponent<Bullet> ().PosZ = posZ;
+		clone.GetComponent<Bullet> ().isBigger = true;
 		isBigger = true;
 	}
 }

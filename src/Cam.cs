@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class Cam : MonoBehaviour {
-	WebCamTexture wt;
+	WebCamTexture camTexture;
 
 	// Use this for initialization
 	void Start () {
         // The default constructor uses the device's default camera, and its feed becomes this UI
         // texture.
-        wt = new WebCamTexture();
-        gameObject.GetComponent<UITexture>().mainTexture = wt;
-        wt.Play();
+        camTexture = new WebCamTexture();
+        gameObject.GetComponent<UITexture>().mainTexture = camTexture;
+        camTexture.Play();
     }
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class Cam : MonoBehaviour {
 	}
 
 	void OnDestroy () {
-		if (wt != null)
-			wt.Stop();
+		if (camTexture != null)
+			camTexture.Stop();
 	}
 }

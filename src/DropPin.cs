@@ -10,7 +10,7 @@ using Random=UnityEngine.Random;
 public class DropPin : MonoBehaviour {
 	Coroutine Load;
 	string UpdateWWW = "https://game-server.example/api/GPSPoint.php";
-	string AddNumbeWWW = "https://game-server.example/api/AddNumer.php";
+	string AddNumerWWW = "https://game-server.example/api/AddNumer.php";
 
 	JsonData jsonData;
 	JsonData jsonData2;
@@ -59,8 +59,8 @@ public class DropPin : MonoBehaviour {
 
 	private int NowAddIndex;
 	private string User;
-	private string Numbert;
-	private string Btnmae;
+	private string NewNumber;
+	private string BtnName;
 
 	Coroutine Load2;
 
@@ -104,23 +104,23 @@ public class DropPin : MonoBehaviour {
 		cameraobj.gameObject.transform.rotation = Rotation;
 	}
 
-	IEnumerator WaitForRequest(WWW www3)
+	IEnumerator WaitForRequest(WWW www)
 	{
 		for(;;){
-			yield return www3;
+			yield return www;
 			
-			if(www3.error == null)
+			if(www.error == null)
 			{
-				Debug.Log("WWW Ok!: " + www3.text);
-				jsonData = JsonMapper.ToObject(www3.text);
+				Debug.Log("WWW Ok!: " + www.text);
+				jsonData = JsonMapper.ToObject(www.text);
 				CreatePoint();
 				StopCoroutine (Load);
 			}
 			else 
 			{
-				Debug.Log("WWW Error: "+ www3.error);
+				Debug.Log("WWW Error: "+ www.error);
 				yield return new WaitForSeconds(2);
-				www3 = new WWW (www3.url);
+				www = new WWW (www.url);
 			}    
 		}
 	}
@@ -219,7 +219,7 @@ public class DropPin : MonoBehaviour {
 		if (!MessageBox2.activeSelf) {
 			Loading.SetActive (true);
 
-			Btnmae = btn.name;
+			BtnName = btn.name;
 			StartCoroutine ("JSONUpodate");
 		}
 	}
@@ -257,14 +257,14 @@ public class DropPin : MonoBehaviour {
 
 				MessageBox2.SetActive (true);
 
-				TitleText2.GetComponent<Text> ().text = Title [int.Parse (Btnmae)];
-				UserNameText2.GetComponent<Text> ().text = gcch_id [int.Parse (Btnmae)];
-				ContentText2.GetComponent<Text> ().text = Content [int.Parse (Btnmae)];
-				NumberText2.GetComponent<Text> ().text = Number [int.Parse (Btnmae)];
-				CreateDateText2.GetComponent<Text> ().text = CreateDate [int.Parse (Btnmae)];
+				TitleText2.GetComponent<Text> ().text = Title [int.Parse (BtnName)];
+				UserNameText2.GetComponent<Text> ().text = gcch_id [int.Parse (BtnName)];
+				ContentText2.GetComponent<Text> ().text = Content [int.Parse (BtnName)];
+				NumberText2.GetComponent<Text> ().text = Number [int.Parse (BtnName)];
+				CreateDateText2.GetComponent<Text> ().text = CreateDate [int.Parse (BtnName)];
 
-				NowAddIndex = int.Parse (Btnmae);
-				User = gcch_id [int.Parse (Btnmae)];
+				NowAddIndex = int.Parse (BtnName);
+				User = gcch_id [int.Parse (BtnName)];
 
 				Loading.SetActive (false);
 				StopCoroutine (Load2);
@@ -284,13 +284,13 @@ public class DropPin : MonoBehaviour {
 	}
 
 	public void AddNumer(Text NumberText){
-		if (!PlayerPrefs.HasKey ("ADD"+Btnmae)) {
-			PlayerPrefs.SetString ("ADD"+Btnmae, "投票過了");
+		if (!PlayerPrefs.HasKey ("ADD"+BtnName)) {
+			PlayerPrefs.SetString ("ADD"+BtnName, "投票過了");
 			PlayerPrefs.SetFloat ("AddMemory", PlayerPrefs.GetFloat ("AddMemory") + 1);
 
 			Loading.SetActive (true);
-			Numbert = (int.Parse(NumberText.text) + 1).ToString();
-			NumberText2.GetComponent<Text> ().text = Numbert;
+			NewNumber = (int.Parse(NumberText.text) + 1).ToString();
+			NumberText2.GetComponent<Text> ().text = NewNumber;
 			StartCoroutine ("AddNumer2");
 		} else {
 			HasAdd.SetActive (false);
@@ -303,19 +303,19 @@ public class DropPin : MonoBehaviour {
 
 		Dictionary<string, string> data = new Dictionary<string, string>();
 		data.Add("gcch_id", User);
-		data.Add("Number", Numbert);
+		data.Add("Number", NewNumber);
 		foreach (KeyValuePair<string, string> post_arg in data)
 		{
 			form.AddField(post_arg.Key, post_arg.Value);
 		}
-		WWW www = new WWW(AddNumbeWWW, form);
+		WWW www = new WWW(AddNumerWWW, form);
 		yield return www;
 
 		Debug.Log (www.text);
 		if (www.error != null) {
-			PlayerPrefs.DeleteKey ("ADD"+Btnmae);
+			PlayerPrefs.DeleteKey ("ADD"+BtnName);
 			PlayerPrefs.SetFloat ("AddMemory", PlayerPrefs.GetFloat ("AddMemory") - 1);
-			NumberText2.GetComponent<Text> ().text = (int.Parse(Numbert) - 1).ToString();
+			NumberText2.GetComponent<Text> ().text = (int.Parse(NewNumber) - 1).ToString();
 		}
 
 		Loading.SetActive (false);

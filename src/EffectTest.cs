@@ -11,9 +11,9 @@ public class EffectTest : MonoBehaviour {
 	void Update () {
         // The cursor is mapped to world space with z zeroed, so the wind zone follows it on that
         // plane.
-        Vector3 EularAngles = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        EularAngles.z = 0;
-        transform.position = EularAngles;
+        Vector3 CursorPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        CursorPosition.z = 0;
+        transform.position = CursorPosition;
 
         if (Input.GetMouseButtonDown(0))
         {

@@ -12,7 +12,7 @@ public class GameConnect : MonoBehaviour {
 	private string ErrorCount;
 	private string UseHelp;
 	private string Pic;
-	private string LoginPath = "https://game-data.example/Unity/UData.php";
+	private string UploadPath = "https://game-data.example/Unity/UData.php";
 	public GameObject Loading;
 	
 	private byte[] bytes2;
@@ -61,7 +61,7 @@ public class GameConnect : MonoBehaviour {
 			form.AddField(post_arg.Key, post_arg.Value);
 		}
 		
-		WWW www = new WWW(LoginPath, form);
+		WWW www = new WWW(UploadPath, form);
 		
 		// The lines below run once the request ends, whether it failed or not.
 		yield return www;

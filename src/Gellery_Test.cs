@@ -15,8 +15,8 @@ public class Gellery_Test : MonoBehaviour {
 
 	void ChangePic(){
 		// Each child gets the next numbered image, e.g. the third child loads "A (3)".
-		foreach (Transform tsf in gameObject.transform) {
-			tsf.GetChild(0).GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Test_Pic/PIC/A ("+index+")");
+		foreach (Transform child in gameObject.transform) {
+			child.GetChild(0).GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Test_Pic/PIC/A ("+index+")");
 			Debug.Log("Test_Pic/PIC/A ("+index+")");
 			index++;
 		}

@@ -18,12 +18,12 @@ public class GetiBeacon : MonoBehaviour {
     public GameObject Text2;
 
     private List<Beacon> beacons = new List<Beacon>();
-    private string iBeaconID1;
+    private string beaconID;
     /// <summary>
-    /// Position i here and in iBeaconID3 both name spot NO.(i+1), so the two tables must line up by
+    /// Position i here and in altSpotIDs both name spot NO.(i+1), so the two tables must line up by
     /// index.
     /// </summary>
-    private string[] iBeaconID2 = { "0"
+    private string[] spotIDs = { "0"
         , "e2c56db5-dffb-48d2-b060-d0f5a71096e0-0-0"
         , "e2c56db5-dffb-48d2-b060-d0f5a71096e0-10-12"
         , "e2c56db5-dffb-48d2-b060-d0f5a71096e0-10-13"
@@ -38,7 +38,7 @@ public class GetiBeacon : MonoBehaviour {
     /// A second accepted id for each spot. The "n" entries never match, because built keys always
     /// contain dashes.
     /// </summary>
-    private string[] iBeaconID3 = { "n"
+    private string[] altSpotIDs = { "n"
         , "n"
         , "n"
         , "n"
@@ -67,7 +67,7 @@ public class GetiBeacon : MonoBehaviour {
         yield return w;
         if (w.error == null)
         {
-            iBeaconID2 = w.text.Split('\n');
+            spotIDs = w.text.Split('\n');
         }
     }
 
@@ -87,14 +87,14 @@ public class GetiBeacon : MonoBehaviour {
         foreach (var beacon in beacons)
         {
             // Keys are built as UUID-major-minor to match the table entries.
-            iBeaconID1 = beacon.UUID + "-" + beacon.major + "-" + beacon.minor;
+            beaconID = beacon.UUID + "-" + beacon.major + "-" + beacon.minor;
 
             // Later beacons and later matches overwrite earlier ones, so the last match in list
             // order wins.
-            for (int i = 0; i < iBeaconID2.Length; i++)
+            for (int i = 0; i < spotIDs.Length; i++)
             {
-                // iBeaconID3 is indexed by iBeaconID2's length, so it must be at least as long.
-                if (iBeaconID1 == iBeaconID2[i] || iBeaconID1 == iBeaconID3[i])
+                // altSpotIDs is indexed up to the length of spotIDs, so it must be at least as long.
+                if (beaconID == spotIDs[i] || beaconID == altSpotIDs[i])
                 {
                     NowIbeaconId = "NO." + (i + 1);
                 }

@@ -25,7 +25,7 @@ public class Ghost : MonoBehaviour
     public bool isAttack;
     public bool Die;
     public bool Died;
-    int DitTimer;
+    int DieTimer;
     public int HitTime;
     float CanAttackRestTimer;
 
@@ -138,14 +138,14 @@ public class Ghost : MonoBehaviour
     {
         if (Die == true)
         {
-            DitTimer++;
+            DieTimer++;
             // Four one-second ticks after Die is set, the ghost is hidden and its counters reset.
-            if (DitTimer >= 4)
+            if (DieTimer >= 4)
             {
                 Died = true;
                 ghost.SetActive(false);
                 HitTime = 0;
-                DitTimer = 0;
+                DieTimer = 0;
                 gameObject.GetComponent<Ghost>().enabled = false;
             }
         }

@@ -34,7 +34,7 @@ public class IndexConnect : MonoBehaviour {
 	{
 		MyEnterString = InputText.GetComponent<Text> ().text;
 		if (MyEnterString == string.Empty) {
-			isError ("請輸入名稱");
+			ShowError ("請輸入名稱");
 			return;
 		}
 		ID = MyEnterString;
@@ -52,16 +52,16 @@ public class IndexConnect : MonoBehaviour {
 			PlayerPrefs.SetString ("PlayerName", ID);
 			CanLogin = true;
 		} else {
-			isError (www.error);
+			ShowError (www.error);
 		}
 	}
 	
-	private void isError(string W)
+	private void ShowError(string message)
 	{
 		Loading.SetActive (false);
 		Error.SetActive (true);
 		ErrorIcon.SetActive (true);
-		ErrorText.GetComponent<Text> ().text = W;
+		ErrorText.GetComponent<Text> ().text = message;
 	}
 
 	public void TwennFinish()

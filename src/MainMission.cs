@@ -32,7 +32,7 @@ public class MainMission : MonoBehaviour {
 	public GameObject NowMissionPin;
 
       private int[] Missions = new int[] { 5, 12, 359, 4, 10, 15, 7, 362, 8, 360, 361, 13, 14 };
-      private string[] Missions2 = new string[] { "拍照", "解謎", "拍照", "戰鬥", "拍照", "解謎", "拍照", "戰鬥", "拍照", "解謎", "戰鬥", "拍照", "戰鬥F" };
+      private string[] MissionKinds = new string[] { "拍照", "解謎", "拍照", "戰鬥", "拍照", "解謎", "拍照", "戰鬥", "拍照", "解謎", "戰鬥", "拍照", "戰鬥F" };
 
 	private string SceneName;
 
@@ -70,7 +70,7 @@ public class MainMission : MonoBehaviour {
 		GameObject.Find("UI_Map").GetComponent<UIMap>().Save();
 		int Index = (int)PlayerPrefs.GetFloat ("MissionIndex");
 		PlayerPrefs.SetString("QAname", Missions[Index].ToString());
-		switch(Missions2[Index]){
+		switch(MissionKinds[Index]){
 		case "拍照":
 			SceneName = "TakePic";
 			EndBlack.SetActive (true);

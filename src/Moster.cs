@@ -66,13 +66,13 @@ public class Moster : MonoBehaviour {
 	{
 		// Guard so only a finish that follows the shrink triggers the teleport.
 		if (CanMove==false) {
-			int ri=Random.Range(0,8);
+			int spot=Random.Range(0,8);
 			// MoveControl needs at least eight children; the int range excludes 8.
-			gameObject.transform.localPosition=MoveControl.transform.GetChild(ri).localPosition;
+			gameObject.transform.localPosition=MoveControl.transform.GetChild(spot).localPosition;
 			DoTween(Vector3.zero,Vector3.one);
 			CanMove=true;
-			int ra=Random.Range(0,2);
-			if(ra==0)
+			int turn=Random.Range(0,2);
+			if(turn==0)
 			{
 				RotateMove=Vector3.up;
 			}

@@ -17,26 +17,26 @@ public class PlayerColiider : MonoBehaviour {
 		
 	}
 	
-	Collider o;
+	Collider enemy;
 	
 	/// <summary>
 	/// Stays false for 0.1 seconds after Start, so an enemy overlapping at spawn does not trigger a
 	/// battle.
 	/// </summary>
-	bool Can;
+	bool CanFight;
 	
 	void CanStat()
 	{
 		CancelInvoke("CanStat");
-		Can = true;
+		CanFight = true;
 	}
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if((other.GetComponent<MosterCollider>() != null)&&(Can == true))
+		if((other.GetComponent<MosterCollider>() != null)&&(CanFight == true))
 		{
 			// Kept so Go knows which enemy to fight.
-			o = other;
+			enemy = other;
 			// The 0.65 second delay lets the black fade show before the scene switches.
 			Invoke("Go",0.65f);
 			EndBlack.SetActive(true);
@@ -46,6 +46,6 @@ public class PlayerColiider : MonoBehaviour {
 	{
 		PlayerPrefs.SetString("NotMission",  "is");
 		CancelInvoke("Go");
-		o.GetComponent<MosterCollider>().Fighting();
+		enemy.GetComponent<MosterCollider>().Fighting();
 	}
 }

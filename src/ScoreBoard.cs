@@ -10,7 +10,7 @@ public class ScoreBoard : MonoBehaviour
     public GameObject Loading;
     Vector3 pos = new Vector3(0,29,0);
     public GameObject Wprefab;
-    float y = -29f;
+    float rowStep = -29f;
     public GameObject ALLW;
     float index = 1;
     JsonData jsonData;
@@ -61,7 +61,7 @@ public class ScoreBoard : MonoBehaviour
                 jsonData = JsonMapper.ToObject(www.text);
                 for (int i = 0; i < jsonData.Count; i++)
                 {
-                    pos = new Vector3(0, pos.y + y, 0);
+                    pos = new Vector3(0, pos.y + rowStep, 0);
                     GameObject clone = Instantiate(Wprefab, pos, Quaternion.identity);
                     clone.transform.parent = ALLW.transform;
                     clone.transform.localPosition = pos;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundDelay : MonoBehaviour {
 
-	private float Time;
+	private float Elapsed;
 	public float DelatTime;
 	
 	// Use this for initialization
@@ -19,8 +19,8 @@ public class SoundDelay : MonoBehaviour {
 
 	void Timer()
 	{
-		Time += 0.1f;
-		if (Time >= DelatTime) {
+		Elapsed += 0.1f;
+		if (Elapsed >= DelatTime) {
 			gameObject.GetComponent<AudioSource>().enabled = true;
 			// Removing only this component ends the repeating Timer calls.
 			Destroy(this);

@@ -33,11 +33,11 @@ public class UI : MonoBehaviour {
 		
 		GoodGhost=GameObject.FindGameObjectsWithTag("ghost");
 		//對於GoodGhost陣列裡的每個gameobject進行迴圈運算
-		foreach(GameObject Ghost in GoodGhost)
+		foreach(GameObject ghost in GoodGhost)
 		{
 			// FindGameObjectsWithTag returns only active objects, so any ghost found sets
 			// haveGhost true.
-			haveGhost = Ghost.activeSelf;
+			haveGhost = ghost.activeSelf;
 		}
 	
 	}
